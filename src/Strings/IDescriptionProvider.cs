@@ -1,0 +1,10 @@
+namespace RALDAREN.Strings
+{
+	public interface IDescriptionProvider
+	{
+		/// <summary>
+		/// Returns this object's description.
+		/// </summary>
+		IDescription GetDescription ();
+	}
+}
