@@ -8,7 +8,7 @@ namespace RALDAREN
 		{
 			// Wraps offset into 0..Length-1, also for negatives: length 5, offset -2 gives 3. An
 			// empty array divides by zero.
-			offset -= array.Length * (int)(Math.Floor ((decimal)offset / (decimal)array.Length));
+			offset -= array.Length * (int)(System.Math.Floor ((decimal)offset / (decimal)array.Length));
 			Array result = Array.CreateInstance (array.GetType ().GetElementType (), array.Length);
 
 			// Rotates left: length 5, offset 2 gives elements 2,3,4,0,1.
@@ -26,12 +26,12 @@ namespace RALDAREN
 		public static Array Decimate (Array array, int start_index, int factor)
 		{
 			// A factor below 1 is treated as 1.
-			factor = Math.Max (factor, 1);
+			factor = System.Math.Max (factor, 1);
 			// Start index is wrapped the same way as in Advance.
-			start_index -= array.Length * (int)(Math.Floor ((decimal)start_index / (decimal)array.Length));
+			start_index -= array.Length * (int)(System.Math.Floor ((decimal)start_index / (decimal)array.Length));
 
 			// Number of picks from start to end: length 10, start 1, factor 3 gives 3 (1,4,7).
-			int step_count = (int)Math.Ceiling ((decimal)(array.Length - start_index) / (decimal)factor);
+			int step_count = (int)System.Math.Ceiling ((decimal)(array.Length - start_index) / (decimal)factor);
 			Array result = Array.CreateInstance (array.GetType ().GetElementType (), step_count);
 
 			int source_index = start_index;
@@ -112,7 +112,7 @@ namespace RALDAREN
 
 		public static Array Interpolate (Array array, int factor)
 		{
-			factor = Math.Max (factor, 1);
+			factor = System.Math.Max (factor, 1);
 
 			Array result;
 			// Result has factor slots per input; the gaps between copied values keep the element

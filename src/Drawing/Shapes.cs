@@ -73,8 +73,8 @@ namespace RALDAREN.Drawing
 	{
 		public static int GetRGB(Color c)
 		{
-            // Red is not packed; only blue and green go in. Blue 1 and green 2 give 0x010200.
-            return c.B << 16 | c.G << 8;
+            // Win32 order 0x00BBGGRR: blue 1, green 2 and red 3 give 0x010203.
+            return c.B << 16 | c.G << 8 | c.R;
 		}
 	}
 }

@@ -231,15 +231,15 @@ namespace RALDAREN.Math
 							}
 						}
 
-						// Picks the largest prefix whose value is no more than d. Index 0 is the
-						// default, so zero and negative values get yocto.
+						// Picks the largest prefix whose value is no more than the magnitude of d.
+						// Index 0 is the default, so zero gets yocto.
 						if (prefix_symbol == "*")
 						{
 							index = 0;
 
 							for (int i=_prefix_values.Length - 1; i >= 1; i--) 
 							{
-								if (d >= _prefix_values[i])
+								if (System.Math.Abs(d) >= _prefix_values[i])
 								{
 									index = i;
 									break;
@@ -288,7 +288,7 @@ namespace RALDAREN.Math
 				/// </summary>
 				public object Unformat(string arg_fmt)
 				{
-					Regex regex = new Regex(@"^\s*[-+]?\d+\.?\d*E?[-+]?\d+\s*");
+					Regex regex = new Regex(@"^\s*[-+]?\d+\.?\d*(E[-+]?\d+)?\s*");
 					
 					MatchCollection mc = regex.Matches(arg_fmt);
 

@@ -754,7 +754,7 @@ namespace DortaTor.Common {
             // This pairs bit i of source with bit bitLength - 1 - i and ORs each into a zeroed
             // result. The first loop takes pairs from both ends while they lie in different bytes,
             // with each cursor wrapping across byte boundaries. The second loop handles pairs that
-            // lie in the same byte.
+            // lie in the same byte, down to the middle bit of an odd length.
             Byte[] result = new Byte[source.Length];
             Int32 highIndex = _GetElementIndex(bitLength - 1);
             Int32 highBit = _GetElementBit(bitLength - 1);
@@ -769,7 +769,7 @@ namespace DortaTor.Common {
                 if (highBit == (_ELEM_BIT_LENGTH - 1)) { highIndex--; }
                 if (lowBit == 0) { lowIndex++; }
             }
-            while (highBit > lowBit) {
+            while (highBit >= lowBit) {
                 result[highIndex] |= (Byte)(((source[lowIndex] >> lowBit) & 0x1) << highBit);
                 result[lowIndex] |= (Byte)(((source[highIndex] >> highBit) & 0x1) << lowBit);
                 highBit--;

@@ -62,10 +62,10 @@ namespace RALDAREN.Drawing.GDI
 		protected RectangleF GetAdjustedBounds(RectangleF bounds, SizeF min_size, SizeF max_size, ResizeMode mode, PointF offset)
 		{
 			RectangleF r;
-			float left = 0;
-			float top = 0;
-			float width = 0;
-			float height = 0;
+			float left = bounds.X;
+			float top = bounds.Y;
+			float width = bounds.Width;
+			float height = bounds.Height;
 			
 			RectangleF temp = bounds;
 
@@ -92,8 +92,8 @@ namespace RALDAREN.Drawing.GDI
 					left  = temp.X;
 				}
 
-				// N takes precedence over S, just as W does over E. An axis with neither flag is
-				// left at zero size and zero position.
+				// N takes precedence over S, just as W does over E. An axis with neither flag keeps
+				// the bounds' position and size.
 				if ((mode & ResizeMode.N) == ResizeMode.N)
 				{
 					height = System.Math.Min(System.Math.Max(temp.Height - offset.Y, min_size.Height), max_size.Height);

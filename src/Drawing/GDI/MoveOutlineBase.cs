@@ -38,15 +38,14 @@ public abstract class MoveOutlineBase : ReversibleObjectBase, IMoveOutline
   }
 
   /// <summary>
-  /// The copy takes mode and offset from the source but resets line width to 1 rather than copying
-  /// it.
+  /// The copy takes line width, mode and offset from the source.
   /// </summary>
   protected MoveOutlineBase( MoveOutlineBase obj )
     : base( obj )
   {
     MoveOutlineBase o = (MoveOutlineBase)obj;
 
-    this._line_width = 1;
+    this._line_width = o._line_width;
     this._mode = o._mode;
     this._offset = o._offset;
   }
