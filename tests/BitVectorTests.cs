@@ -17,6 +17,7 @@ namespace RALDAREN.Tests
             Assert.Equal("1ABC", hex.ToString());
             Assert.Equal("ABC", BitVector.Parse("abc", 16).ToString(16));
             Assert.Equal("FC", BitVector.Parse("FFC", 16, 8).ToString());
+            Assert.Equal(15, (int)BitVector.Parse("FF", 16, 4));
 
             BitVector bin = Bits("10011");
             Assert.Equal(5, bin.Length);
@@ -97,6 +98,13 @@ namespace RALDAREN.Tests
             Assert.Equal("1", ((BitVector)true).ToString(2));
             Assert.Throws<InvalidCastException>(() => (byte)BitVector.Parse("100"));
             Assert.Throws<InvalidCastException>(() => Convert.ToDecimal(Bits("1")));
+
+            BitVector ab = BitVector.Parse("AB");
+            Assert.Equal("AB", Convert.ToString(ab));
+            Assert.Equal("AB", Convert.ChangeType(ab, typeof(string)));
+            Assert.Same(ab, Convert.ChangeType(ab, typeof(BitVector)));
+            Assert.Equal(171L, Convert.ChangeType(ab, typeof(long)));
+            Assert.Throws<InvalidCastException>(() => Convert.ChangeType(ab, typeof(Uri)));
         }
 
         [Fact]

@@ -26,9 +26,9 @@ namespace RALDAREN.Tests
             File.WriteAllText(Path.Combine(dir, "dup.xml"),
                 "<configuration><string_list><string name='a' value='1'/><string name='a' value='2'/></string_list></configuration>");
             File.WriteAllText(Path.Combine(dir, "main.xml"),
-                "<configuration program_version='2.1' description='bench in %unit%'>" +
-                "<string_list><string name='unit' value='volts'/><string name='lib' value='" + typeof(SI).Assembly.Location + "'/></string_list>" +
-                "<merge_list><entry name='fmt' lib='%lib%' class='RALDAREN.Math.SI+PrefixFormatProvider'/></merge_list>" +
+                "<configuration program_version='2.1' description='bench in %unit%'><!-- bench -->" +
+                "<string_list><!-- strings --><string name='unit' value='volts'/><string name='lib' value='" + typeof(SI).Assembly.Location + "'/></string_list>" +
+                "<merge_list><!-- merges --><entry name='fmt' lib='%lib%' class='RALDAREN.Math.SI+PrefixFormatProvider'/></merge_list>" +
                 "<object name='meter' merge='fmt'>" +
                 "<feature_list><feature name='autorange' enabled='True'/></feature_list>" +
                 "<ref_list><ref element='probes'/><ref element='spare'/></ref_list></object>" +

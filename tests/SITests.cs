@@ -55,6 +55,9 @@ namespace RALDAREN.Tests
             Assert.Equal(12.0, (double)provider.Unformat("12 V"), 9);
             Assert.Equal(-2e-3, (double)provider.Unformat("-2 mv"), 12);
             Assert.Equal(1500.0, (double)provider.Unformat("1.5E3 V"), 9);
+            Assert.Equal(5e-3, (double)new SI.PrefixFormatProvider(SI.Units.m_meter).Unformat("5 mm"), 12);
+            Assert.Equal(3.0, (double)new SI.PrefixFormatProvider(SI.Units.A_ampere).Unformat("3 aA") * 1e18, 9);
+            Assert.Equal(7e-3, (double)new SI.PrefixFormatProvider(SI.Units.s_second).Unformat("7 ms"), 12);
             Assert.Equal("kV", provider.Unformat("kV"));
             Assert.Equal(3.0, (double)new SI.PrefixFormatProvider().Unformat("3 kV"), 9);
         }

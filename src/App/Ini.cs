@@ -76,7 +76,7 @@ namespace RALDAREN.App
 						}
 
 						// Get Strings
-						foreach ( XmlElement string_elem in string_list.ChildNodes )
+						foreach ( XmlElement string_elem in string_list.SelectNodes ("*") )
 						{ strings.Add (string_elem.GetAttribute ("name"), string_elem.GetAttribute ("value"));}
 
 						// Each %name% token is replaced across the whole serialized document, so
@@ -134,7 +134,7 @@ namespace RALDAREN.App
 			_elements = new IniElementList ();
 
 			// Only object and object_list children become elements; other children are ignored.
-			foreach ( XmlElement elem in ini_elem.ChildNodes )
+			foreach ( XmlElement elem in ini_elem.SelectNodes ("*") )
 			{
 				if ( elem.Name.Equals ("object") )
 				{ _elements.Add (new IniObject (ini_doc, elem));}
@@ -224,7 +224,7 @@ namespace RALDAREN.App
 
 				if ( list != null )
 				{
-					foreach ( XmlElement element in list.ChildNodes )
+					foreach ( XmlElement element in list.SelectNodes ("*") )
 					{
 						if ( element.GetAttribute ("name").Equals (element_name) )
 						{
@@ -275,7 +275,7 @@ namespace RALDAREN.App
 
 					// References resolve by name among top-level configuration children and build
 					// fresh objects each time; a cycle of refs recurses without end.
-					foreach ( XmlElement elem in ini_doc ["configuration"].ChildNodes )
+					foreach ( XmlElement elem in ini_doc ["configuration"].SelectNodes ("*") )
 					{
 						if ( elem.GetAttribute ("name").Equals (name) )
 						{

@@ -314,8 +314,9 @@ namespace RALDAREN.Math
 						// is not a number.
 						double d = Double.Parse(arg);
 					
-						// look for lowercase 's'
-						index = s.IndexOf("s");
+						// look for lowercase 's' ahead of any uppercase 'S', so that a unit symbol
+						// "s" after the marker is not taken for it
+						index = s.IndexOf("s", 0, (s + "S").IndexOf("S"));
 
 						if (index > -1)
 						{
@@ -336,9 +337,10 @@ namespace RALDAREN.Math
 							}
 						}
 
-						// Drops the unit symbol and keeps what comes before it as the prefix. The
-						// match ignores case, but the prefix lookup that follows does not.
-						index = prefix_symbol.ToUpper().IndexOf(this._unit_symbol.ToUpper());
+						// Drops the unit symbol, the last match, and keeps what comes before it as
+						// the prefix, so "mm" in meters keeps "m". The match ignores case, but the
+						// prefix lookup that follows does not.
+						index = prefix_symbol.ToUpper().LastIndexOf(this._unit_symbol.ToUpper());
 
 						if (index > -1 && this._unit_symbol.Length > 0)
 						{

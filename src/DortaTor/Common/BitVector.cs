@@ -455,12 +455,13 @@ namespace DortaTor.Common {
             // The string is read from its right end, one chunk per byte, so byte 0 comes from the
             // last characters. The leftmost chunk may be shorter. Reading stops when the vector's
             // bytes are full or the string runs out, so extra leading characters are dropped and
-            // missing ones leave zeros. Example: "1ABC" in base 16 puts 0xBC in byte 0 and 0x1A in
-            // byte 1. Convert.ToByte throws FormatException for a character that is not a digit of
-            // the base.
+            // missing ones leave zeros. Each byte is cut by the mask, so digits above the length
+            // are dropped too. Example: "1ABC" in base 16 puts 0xBC in byte 0 and 0x1A in byte 1.
+            // Convert.ToByte throws FormatException for a character that is not a digit of the
+            // base.
             for (Int32 i = 0, last = valueString.Length; i < value._value.Length && last > 0; i++, last -= elemSpan) {
                 Int32 length = Math.Min(elemSpan, last);
-                value._value[i] = Convert.ToByte(valueString.Substring(last - length, length), fromBase);
+                value._value[i] = (Byte)(Convert.ToByte(valueString.Substring(last - length, length), fromBase) & value._mask[i]);
             }
 
             return value;
@@ -1548,7 +1549,7 @@ namespace DortaTor.Common {
         /// <param name="provider">The format provider.</param>
         /// <returns>The string representation of the BitVector.</returns>
         String IConvertible.ToString(IFormatProvider provider) {
-            return Convert.ToString(this, provider);
+            return ToString(null, provider);
         }
 
         /// <summary>
@@ -1558,7 +1559,16 @@ namespace DortaTor.Common {
         /// <param name="provider">The format provider.</param>
         /// <returns>An object containing the converted underlying value</returns>
         Object IConvertible.ToType(Type conversionType, IFormatProvider provider) {
-            return Convert.ChangeType(this, conversionType, provider);
+            // Convert.ChangeType with a Type calls back here for any type it does not know, so
+            // only the built-in type codes are handed on to it.
+            TypeCode typeCode = Type.GetTypeCode(conversionType);
+            if (typeCode == TypeCode.Object) {
+                if (conversionType.IsInstanceOfType(this)) {
+                    return this;
+                }
+                throw new InvalidCastException(String.Format("Cannot cast BitVector to a {0}", conversionType));
+            }
+            return Convert.ChangeType(this, typeCode, provider);
         }
 
         /// <summary>
