@@ -17,11 +17,11 @@ namespace RALDAREN.Math
         /// </summary>
         public static double [] Log2(double[] x)
         {
-            double[] value = new double[x.Length - 1 + 1];
+            double[] value = new double[x.Length];
 
-            for (long i = 0; i <= (x.Length - 1); i++)
+            for (int i = 0; i <= (x.Length - 1); i++)
             {
-                value[Convert.ToInt32(i)] = Log2(x[Convert.ToInt32(i)]);
+                value[i] = Log2(x[i]);
             }
 
             return value;

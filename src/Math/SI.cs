@@ -15,8 +15,8 @@ namespace RALDAREN.Math
 				_prefix_enums  = (SI.Prefixes[])System.Enum.GetValues(typeof(SI.Prefixes));
 				Array.Sort(_prefix_enums);
 
-				_prefix_symbols = new string[_prefix_enums.Length - 1 + 1];
-				_prefix_values = new double[_prefix_enums.Length - 1 + 1];
+				_prefix_symbols = new string[_prefix_enums.Length];
+				_prefix_values = new double[_prefix_enums.Length];
 
 				for (int i=0; i<=_prefix_enums.Length - 1; i++)
 				{
@@ -103,7 +103,7 @@ namespace RALDAREN.Math
 			public static double GetPrefixValue(SI.Prefixes value)
 			{
 				// For example, k_kilo is 3, which gives 10^3, or 1000.
-				return (double)System.Math.Pow(10, Convert.ToDouble(value));
+				return System.Math.Pow(10, Convert.ToDouble(value));
 			}
 
 			public static double[] GetPrefixValues()
@@ -146,7 +146,7 @@ namespace RALDAREN.Math
 				if (index > -1)
 				{
 					// If a delimiter is found then return the text before the delimiter.
-					return value.Substring(0, value.IndexOf("_"));
+					return value.Substring(0, index);
 				}
 
 				// Names without an underscore, such as "none", have an empty symbol.

@@ -29,7 +29,7 @@ namespace RALDAREN.Math
             public double qdc_db;       // Q DC Level in dB
             public double phaseErr_deg; // Phase Error in degrees
             public double ampErr_db;    // Amplitude Error in dB
-            public double min_db;       // Minimum resulotion in dB
+            public double min_db;       // Minimum resolution in dB
 
             /// <summary>
             /// The defaults are very low levels, so noise and DC effectively play no part, with no
@@ -58,11 +58,11 @@ namespace RALDAREN.Math
         public static double[] GetSineWave(GeneratorParameters[] Gen, int gen_count, int sample_count, double fSamp, double amp, bool ComplexData, short res)
         {
             // Complex output interleaves two values per sample, so the buffer doubles in size.
-            double[] OutputArray=new double[Convert.ToInt32(ComplexData ? sample_count * 2 : sample_count)];
+            double[] OutputArray=new double[ComplexData ? sample_count * 2 : sample_count];
 
             // The native code writes through references to the first elements, so both arrays must
             // be non-empty and gen_count must not exceed Gen.Length.
-            GetSineWave(ref Gen[0], gen_count, ref OutputArray[0], sample_count, fSamp, amp, System.Math.Abs(Convert.ToInt16(ComplexData)), res);
+            GetSineWave(ref Gen[0], gen_count, ref OutputArray[0], sample_count, fSamp, amp, Convert.ToInt16(ComplexData), res);
 
             return OutputArray;
         }
@@ -73,9 +73,9 @@ namespace RALDAREN.Math
         /// </summary>
         public static double[] GetSineWave(GeneratorParameters Gen, int gen_count, int sample_count, double fSamp, double amp, bool ComplexData, short res)
         {
-            double[] OutputArray = new double[Convert.ToInt32(ComplexData ? sample_count * 2 : sample_count)];
+            double[] OutputArray = new double[ComplexData ? sample_count * 2 : sample_count];
 
-            GetSineWave(ref Gen, gen_count, ref OutputArray[0], sample_count, fSamp, amp, System.Math.Abs(Convert.ToInt16(ComplexData)), res);
+            GetSineWave(ref Gen, gen_count, ref OutputArray[0], sample_count, fSamp, amp, Convert.ToInt16(ComplexData), res);
 
             return OutputArray;
         }
