@@ -13,10 +13,7 @@ namespace RALDAREN
 		/// </summary>
 		public int Compare(object x, object y)
 		{
-			IDescriptive _x = (IDescriptive)x;
-			IDescriptive _y = (IDescriptive)y;
-
-			return string.Compare(_x.Name, _y.Name);			
+			return string.Compare(((IDescriptive)x).Name, ((IDescriptive)y).Name);
 		}
 	}
 }

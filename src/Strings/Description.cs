@@ -29,7 +29,7 @@ public sealed class Description : DescriptionBase
   /// Copies through the interface constructor, so the clone keeps the three strings but starts
   /// writable.
   /// </summary>
-  protected override object GetCopy() { return new Description( (IDescription)this ); }
+  protected override object GetCopy() { return new Description( this ); }
 
   #endregion
 }

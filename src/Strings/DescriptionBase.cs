@@ -51,11 +51,9 @@ public abstract class DescriptionBase : ICloneable, IDescription
   /// </summary>
   protected DescriptionBase( IDescription obj )
   {
-    IDescription d = (IDescription)obj;
-
-    this._name = d.Name;
-    this._sd = d.ShortDescription;
-    this._ld = d.LongDescription;
+    this._name = obj.Name;
+    this._sd = obj.ShortDescription;
+    this._ld = obj.LongDescription;
   }
 
   #endregion

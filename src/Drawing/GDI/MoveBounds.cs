@@ -66,8 +66,6 @@ namespace RALDAREN.Drawing.GDI
 			float top = bounds.Y;
 			float width = bounds.Width;
 			float height = bounds.Height;
-			
-			RectangleF temp = bounds;
 
 			// All moves the rectangle without resizing it; any other mode resizes only the edges
 			// it names.
@@ -83,26 +81,26 @@ namespace RALDAREN.Drawing.GDI
 				// Width 100 and offset -20 give 120, and left moves so that right stays the same.
 				if ((mode & ResizeMode.W) == ResizeMode.W)
 				{
-					width = System.Math.Min(System.Math.Max(temp.Width - offset.X, min_size.Width), max_size.Width);
-					left  = temp.X + temp.Width - width;
+					width = System.Math.Min(System.Math.Max(bounds.Width - offset.X, min_size.Width), max_size.Width);
+					left  = bounds.X + bounds.Width - width;
 				}
 				else if ((mode & ResizeMode.E) == ResizeMode.E)
 				{
-					width = System.Math.Min(System.Math.Max(temp.Width + offset.X, min_size.Width), max_size.Width);
-					left  = temp.X;
+					width = System.Math.Min(System.Math.Max(bounds.Width + offset.X, min_size.Width), max_size.Width);
+					left  = bounds.X;
 				}
 
 				// N takes precedence over S, just as W does over E. An axis with neither flag keeps
 				// the bounds' position and size.
 				if ((mode & ResizeMode.N) == ResizeMode.N)
 				{
-					height = System.Math.Min(System.Math.Max(temp.Height - offset.Y, min_size.Height), max_size.Height);
-					top    = temp.Y + temp.Height - height;
+					height = System.Math.Min(System.Math.Max(bounds.Height - offset.Y, min_size.Height), max_size.Height);
+					top    = bounds.Y + bounds.Height - height;
 				}
 				else if ((mode & ResizeMode.S) == ResizeMode.S)
 				{
-					height = System.Math.Min(System.Math.Max(temp.Height + offset.Y, min_size.Height), max_size.Height);
-					top    = temp.Y;
+					height = System.Math.Min(System.Math.Max(bounds.Height + offset.Y, min_size.Height), max_size.Height);
+					top    = bounds.Y;
 				}
 
 				r = new RectangleF(left, top, width, height);
@@ -115,7 +113,7 @@ namespace RALDAREN.Drawing.GDI
 		{
 			short[] bits8;
 			IntPtr lpBits;
-			System.Runtime.InteropServices.GCHandle hBits;
+			GCHandle hBits;
 			IntPtr hBmp;
 			IntPtr hBrush;
 			

@@ -43,11 +43,9 @@ public abstract class MoveOutlineBase : ReversibleObjectBase, IMoveOutline
   protected MoveOutlineBase( MoveOutlineBase obj )
     : base( obj )
   {
-    MoveOutlineBase o = (MoveOutlineBase)obj;
-
-    this._line_width = o._line_width;
-    this._mode = o._mode;
-    this._offset = o._offset;
+    this._line_width = obj._line_width;
+    this._mode = obj._mode;
+    this._offset = obj._offset;
   }
 
   #endregion
