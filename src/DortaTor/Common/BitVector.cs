@@ -515,10 +515,10 @@ namespace DortaTor.Common {
                 // 0xABC builds "0ABC" and returns "ABC", and a 5-bit 0x13 builds "00010011" and
                 // returns "10011".
                 numChars = (Int32)Math.Ceiling((Double)_bitLength / 4);
-                numPerChar = 2;
+                numPerChar = _ELEM_BIT_LENGTH / 4;
             } else if (toBase == 2) {
                 numChars = _bitLength;
-                numPerChar = 8;
+                numPerChar = _ELEM_BIT_LENGTH;
             } else {
                 throw new ArgumentException(String.Format("BitVector does not support strings of base {0}. Base must be 2 or 16.", toBase));
             }
@@ -544,7 +544,7 @@ namespace DortaTor.Common {
         #endregion
 
 
-        #region ClassDescription Overrides
+        #region Object Overrides
 
         /// <summary>
         /// Returns a value indicating whether this instance is equal to the specified object.
@@ -1256,7 +1256,7 @@ namespace DortaTor.Common {
         /// <returns>The converted BitVector</returns>
         [CLSCompliant(false)]
         public static implicit operator BitVector(Byte value) {
-            return new BitVector(8, new Byte[] { value });
+            return new BitVector(_BYTE_BIT_LENGTH, new Byte[] { value });
         }
 
         /// <summary>
@@ -1297,7 +1297,7 @@ namespace DortaTor.Common {
         public static implicit operator BitVector(SByte value) {
             // The SByte constructor widens to Int16 first, which sign-extends; the 8-bit mask then
             // keeps the low byte, so -1 gives 0xFF.
-            return new BitVector(8, value);
+            return new BitVector(_BYTE_BIT_LENGTH, value);
         }
 
         /// <summary>
@@ -1519,7 +1519,7 @@ namespace DortaTor.Common {
         /// <returns>A signed byte derived from the BitVector.</returns>
         [CLSCompliant(false)]
         SByte IConvertible.ToSByte(IFormatProvider provider) {
-            if (_bitLength <= 8) {
+            if (_bitLength <= _BYTE_BIT_LENGTH) {
                 // An 8-bit 0xFF gives -1 and a 4-bit 0xF gives 15. Bit 7 counts as a sign only
                 // when it is within the length.
                 return (SByte)(_value[0] & 0xFF);
