@@ -87,7 +87,6 @@ namespace RALDAREN.Drawing.GDI
 				else if ((mode & ResizeMode.E) == ResizeMode.E)
 				{
 					width = System.Math.Min(System.Math.Max(bounds.Width + offset.X, min_size.Width), max_size.Width);
-					left  = bounds.X;
 				}
 
 				// N takes precedence over S, just as W does over E. An axis with neither flag keeps
@@ -100,7 +99,6 @@ namespace RALDAREN.Drawing.GDI
 				else if ((mode & ResizeMode.S) == ResizeMode.S)
 				{
 					height = System.Math.Min(System.Math.Max(bounds.Height + offset.Y, min_size.Height), max_size.Height);
-					top    = bounds.Y;
 				}
 
 				r = new RectangleF(left, top, width, height);
